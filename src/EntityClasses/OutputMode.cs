@@ -1,0 +1,11 @@
+namespace FeniceUtility.EntityClasses
+{
+    /// <summary>
+    /// Whether geometry is output as shape or cut.
+    /// </summary>
+    public enum OutputMode
+    {
+        Shape,
+        Cut
+    }
+}

@@ -1,0 +1,12 @@
+namespace FeniceUtility
+{
+    /// <summary>
+    /// Notching tool shape a macro needs.
+    /// </summary>
+    public enum NotchingTool
+    {
+        NotSet,
+        Triangular,
+        Rectangular
+    }
+}

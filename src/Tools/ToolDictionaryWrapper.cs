@@ -1,0 +1,50 @@
+using System.Collections.Generic;
+
+namespace FeniceUtility.Tools
+{
+    /// <summary>
+    /// Maps hole diameters to tool codes, keyed by diameter in thousandths so that doubles can be
+    /// matched exactly.
+    /// </summary>
+    public class ToolDictionaryWrapper
+    {
+        private readonly Dictionary<int, string> _toolsDirectionary;
+
+        private const int MULTIPLIER = 1000;
+
+        public ToolDictionaryWrapper()
+        {
+            _toolsDirectionary = new Dictionary<int, string>();
+        }
+
+        public void Add(double diameter, string toolCode)
+        {
+            // The cast truncates, so 17.9999 becomes key 17999 and does not match 18. Adding the
+            // same key twice throws.
+            int diameterKey = (int)(MULTIPLIER * diameter);
+
+            _toolsDirectionary.Add(diameterKey, toolCode);
+        }
+
+        public void Delete(double diameter)
+        {
+            int diameterKey = (int)(MULTIPLIER * diameter);
+            _toolsDirectionary.Remove(diameterKey);
+        }
+
+        public string GetHoleCode(double diameter)
+        {
+            // An unknown diameter returns an empty string, not null.
+            string result = string.Empty;
+
+            int diameterKey = (int)(MULTIPLIER * diameter);
+
+            if (_toolsDirectionary.ContainsKey(diameterKey))
+            {
+                result = _toolsDirectionary[diameterKey];
+            }
+
+            return result;
+        }
+    }
+}

@@ -2,7 +2,7 @@
 
 using System.Linq;
 using AC.DSTV;
-using AC.DSTV.DstvUtility;
+using static AC.DSTV.DstvUtility;
 using AC.StruCam;
 using FeniceUtility.Enums;
 

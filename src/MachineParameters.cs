@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using FeniceUtility.EntityClasses;
 using FeniceUtility.Enums;
 using FeniceUtility.Interfaces;
-using FeniceUtility.Interfaces.CustomProperties;
 using FeniceUtility.Tools;
 
 #endregion

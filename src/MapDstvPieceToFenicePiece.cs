@@ -6,7 +6,6 @@ using AC.DSTV.Lines;
 using AC.StruCam;
 using FeniceUtility.Algorithms;
 using FeniceUtility.CoordinateSystem;
-using FeniceUtility.DSTV;
 using FeniceUtility.EntityClasses;
 using FeniceUtility.Enums;
 using FeniceUtility.Interfaces;

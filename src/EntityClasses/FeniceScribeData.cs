@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.IO;
 using AC.StruCam;
 using FeniceUtility.Enums;
-using FeniceUtility.FileHandler;
 using FeniceUtility.Interfaces;
 using FeniceUtility.Tools;
 

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.IO;
 using AC.StruCam;
-using FeniceUtility.FileHandler;
 using FeniceUtility.Interfaces;
 
 namespace FeniceUtility.EntityClasses

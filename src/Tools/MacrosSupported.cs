@@ -1,7 +1,4 @@
 using System.Collections.Generic;
-using FeniceUtility.DSTV.MacroSupport;
-using FeniceUtility.Macros;
-using FeniceUtility.Tools.KeyParameters;
 
 namespace FeniceUtility.Tools
 {

@@ -11,14 +11,13 @@ namespace FeniceUtility.EntityClasses
         public string Mark
         {
             get { return _Mark; }
-            // Setting null throws. The length test uses the untrimmed value, so a trimmed string
-            // of up to 12 characters can still be cut only when the original exceeded 12.
+            // Setting null throws. The text is trimmed first, then cut to 12 characters.
             set { _Mark = InvokeMarkRules(value, value.Trim()); }
         }
 
         private static string InvokeMarkRules(string value, string tempString)
         {
-            if (value.Length > 12)
+            if (tempString.Length > 12)
             {
                 tempString = tempString.Substring(0, 12);
             }

@@ -51,6 +51,8 @@ namespace FeniceUtility
 
             DstvHeader dstvHeader = _data.Header;
 
+            AdjustPlateProfileExtents(dstvHeader);
+
             CreateHeaderData(_data, piece);
 
             if (_data.Header.Shape != DstvUtility.Shape.Plate)

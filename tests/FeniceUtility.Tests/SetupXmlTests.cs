@@ -60,5 +60,46 @@ namespace FeniceUtility.Tests
 
             Assert.False(new ParseXMLFile().Load(Path.Combine(Path.GetTempPath(), "no-such-setup.xml")));
         }
+
+        [Theory]
+        [InlineData("nl", "1", "I", false, new string[0])]
+        [InlineData("NLX", "1", "I", false, new string[0])]
+        [InlineData("NL", "2", "I", false, new string[0])]
+        [InlineData("NL", "1", "X", true, new string[0])]
+        [InlineData("NL", "1", "M", true, new[] { "NLM01" })]
+        public void MacroNeedsTwoCapitalsGroupOneAndEndsIFOrM(string prefix, string groupCode, string end, bool expectedLoaded,
+            string[] expectedSupported)
+        {
+            bool loaded = Load($@"<Group GroupCode=""{groupCode}""><Macro><Prefix PreFixCode=""{prefix}""/><Ends><End>{end}</End></Ends></Macro></Group>",
+                out ParseXMLFile setup);
+
+            Assert.Equal(expectedLoaded, loaded);
+            Assert.Equal(expectedSupported, setup.GetListOfMacrosSupported());
+        }
+
+        [Fact]
+        public void MalformedNumberInLaterSectionFailsButKeepsEarlierSections()
+        {
+            bool loaded = Load(@"
+  <ToolSet><Face level=""C""/><Sizes><Tool Diameter=""18"" Code=""T1C""/></Sizes></ToolSet>
+  <RectangularToolWidth><Width>wide</Width></RectangularToolWidth>
+  <OutputOptions NumberOfDecimalPlaces=""3""/>", out ParseXMLFile setup);
+
+            Assert.False(loaded);
+            Assert.Equal("T1C", setup.GetWebToolSet().GetToolCode(18));
+            Assert.Equal(2, setup.NumberOfDecimalPlaces);
+        }
+
+        [Theory]
+        [InlineData(17.5004, "T175")]
+        [InlineData(17.501, "")]
+        [InlineData(17.4999, "")]
+        public void ToolIsFoundByDiameterInThousandths(double diameter, string expected)
+        {
+            Assert.True(Load(@"<ToolSet><Face level=""C""/><Sizes><Tool Diameter=""17.5"" Code=""T175""/></Sizes></ToolSet>",
+                out ParseXMLFile setup));
+
+            Assert.Equal(expected, setup.GetWebToolSet().GetToolCode(diameter));
+        }
     }
 }

@@ -105,14 +105,15 @@ namespace AC.DSTV
 
     public class DstvScribePoint : Location
     {
+        /// <summary>
+        /// The face is the contour's, which FeniceUtility reads from the contour.
+        /// </summary>
         public DstvScribePoint(Face face, double x, double y)
         {
-            Face = face;
             X = x;
             Y = y;
         }
 
-        public Face Face { get; set; }
         public double Radius { get; set; }
     }
 
@@ -123,12 +124,13 @@ namespace AC.DSTV
             X
         }
 
+        /// <summary>
+        /// FeniceUtility only makes X marks and reads no mark type back.
+        /// </summary>
         public DstvScribeContour(MarkType markType)
         {
-            TypeOfMark = markType;
         }
 
-        public MarkType TypeOfMark { get; set; }
         public Face Face { get; set; }
         public List<DstvScribePoint> MarkPoint { get; set; } = new List<DstvScribePoint>();
     }

@@ -112,8 +112,8 @@ namespace FeniceUtility
         }
 
         /// <summary>
-        /// Works out the gap needed between two adjacent end macros; it is nonzero only when both
-        /// resolve to triangular tools.
+        /// Works out the gap needed between two adjacent end macros; it is nonzero only when each
+        /// macro present resolves to a triangular tool. A missing (null) macro does not block it.
         /// </summary>
         internal static double CalculationOfInitialSpacingBetweenTwoMacros(FeniceMacro leftHandSideMacro,
             FeniceMacro rightHandSideMacro, List<MacroDefinition> macroDefinitions)
@@ -123,12 +123,10 @@ namespace FeniceUtility
             NotchingTool firstMacroNotchingTool = GetMacroToolType(leftHandSideMacro, macroDefinitions);
             NotchingTool secondMacroNotchingTool = GetMacroToolType(rightHandSideMacro, macroDefinitions);
 
-            if (firstMacroNotchingTool == NotchingTool.Triangular &&
-                secondMacroNotchingTool == NotchingTool.Triangular)
+            if ((leftHandSideMacro == null || firstMacroNotchingTool == NotchingTool.Triangular) &&
+                (rightHandSideMacro == null || secondMacroNotchingTool == NotchingTool.Triangular))
             {
-                // This branch runs only when both tool lookups report Triangular. That cannot
-                // happen with a null macro, because the tool lookup above reads the macro's prefix
-                // before this check.
+                // With one side missing, the other side's largest extremity value is the gap.
                 if (leftHandSideMacro == null || rightHandSideMacro == null)
                 {
                     if (leftHandSideMacro != null)
@@ -308,13 +306,13 @@ namespace FeniceUtility
 
         /// <summary>
         /// Looks up the definition by the macro prefix; SingleOrDefault throws if two definitions
-        /// share a name, and an unknown prefix gives NotSet.
+        /// share a name, and an unknown prefix or a null macro gives NotSet.
         /// </summary>
         private static NotchingTool GetMacroToolType(FeniceMacro macro,
             List<MacroDefinition> macroDefinitions)
         {
             NotchingTool macroNotchingTool = NotchingTool.NotSet;
-            string macroNameToLookFor = macro.MacroPreFix;
+            string macroNameToLookFor = macro?.MacroPreFix;
             MacroDefinition macroStored =
                 macroDefinitions.SingleOrDefault(s => s.MacroName.Equals(macroNameToLookFor));
             if (macroStored != null)

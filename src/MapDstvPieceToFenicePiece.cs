@@ -193,12 +193,13 @@ namespace FeniceUtility
                     double currentPointRadius = Math.Atan2(((Location)contourPoint).Y - centerY,
                         ((Location)contourPoint).X - centerX);
 
-                    //half circle so need to add mid method
+                    //half circle so need to add mid method: a quarter turn on from the previous point,
+                    //anticlockwise for a positive radius and clockwise for a negative one
 
                     if (Math.Abs(Math.Abs(prevPointRadius - currentPointRadius) - Math.PI) < 0.001)
                     {
-                        var altX = centerX + radius * Math.Cos(Math.PI / 2);
-                        var altY = centerY + radius * Math.Sin(Math.PI / 2);
+                        var altX = centerX + radius * Math.Cos(prevPointRadius + Math.PI / 2);
+                        var altY = centerY + radius * Math.Sin(prevPointRadius + Math.PI / 2);
 
                         var altFeniceShapePoint = new FeniceShapePoint
                         {

@@ -13,8 +13,8 @@ namespace FeniceUtility.EntityClasses
             StringBuilder materialString = new StringBuilder("[MAT] ");
             foreach (var materialOption in this._TextParameters)
             {
-                // No separator is appended, so several text options run together on one line.
-                materialString.AppendFormat("{0}:{1}", materialOption.Key, materialOption.Value);
+                // A space follows each option, as in the profile line, so options stay apart.
+                materialString.AppendFormat("{0}:{1} ", materialOption.Key, materialOption.Value);
             }
             streamOutputFile.WriteLine(materialString.ToString());
             streamOutputFile.WriteLine("");

@@ -60,12 +60,12 @@ namespace FeniceUtility.Scribing
 							interSectionpoint = new DstvScribePoint(contour.Face, y, trimScribeParams.CutValue);
 						}
 
-						// The start position decides which half of a crossing segment lies on the
-						// kept side. A segment that only touches the cut at one end still yields a
-						// pair, which may be zero length.
+						// The segment's direction decides which half lies on the kept side, so a
+						// segment starting on the cut keeps its length. One that only ends on the
+						// cut yields a zero-length pair there.
 						if (direction == Direction.GreaterThan)
 						{
-							if (startAxisPos < trimScribeParams.CutValue)
+							if (startAxisPos < endAxisPos)
 							{
 								trimmedScribeContour.MarkPoint.Add(interSectionpoint);
 								trimmedScribeContour.MarkPoint.Add(endPoint);
@@ -78,7 +78,7 @@ namespace FeniceUtility.Scribing
 						}
 						else
 						{
-							if (startAxisPos > trimScribeParams.CutValue)
+							if (startAxisPos > endAxisPos)
 							{
 								trimmedScribeContour.MarkPoint.Add(interSectionpoint);
 								trimmedScribeContour.MarkPoint.Add(endPoint);

@@ -1,10 +1,11 @@
+using System;
 using System.Collections.Generic;
 
 namespace FeniceUtility.Tools
 {
     /// <summary>
-    /// Maps hole diameters to tool codes, keyed by diameter in thousandths so that doubles can be
-    /// matched exactly.
+    /// Maps hole diameters to tool codes, keyed by diameter rounded to thousandths so that doubles
+    /// can be matched.
     /// </summary>
     public class ToolDictionaryWrapper
     {
@@ -19,16 +20,15 @@ namespace FeniceUtility.Tools
 
         public void Add(double diameter, string toolCode)
         {
-            // The cast truncates, so 17.9999 becomes key 17999 and does not match 18. Adding the
-            // same key twice throws.
-            int diameterKey = (int)(MULTIPLIER * diameter);
+            // The key is rounded, so 17.9999 still matches 18. Adding the same key twice throws.
+            int diameterKey = (int)Math.Round(MULTIPLIER * diameter);
 
             _toolsDirectionary.Add(diameterKey, toolCode);
         }
 
         public void Delete(double diameter)
         {
-            int diameterKey = (int)(MULTIPLIER * diameter);
+            int diameterKey = (int)Math.Round(MULTIPLIER * diameter);
             _toolsDirectionary.Remove(diameterKey);
         }
 
@@ -37,7 +37,7 @@ namespace FeniceUtility.Tools
             // An unknown diameter returns an empty string, not null.
             string result = string.Empty;
 
-            int diameterKey = (int)(MULTIPLIER * diameter);
+            int diameterKey = (int)Math.Round(MULTIPLIER * diameter);
 
             if (_toolsDirectionary.ContainsKey(diameterKey))
             {

@@ -130,10 +130,10 @@ namespace FeniceUtility.Tests
                     Quantity = 1, ProfileHeight = 50, WebThickness = 10, WebEndMitre = 5, FlangeEndMitre = 7
                 }
             };
-            // The outline starts at X 20, has a half circle of radius 20 from (80,50) to (40,50)
-            // and ends on an arc of radius 50.
+            // The outline starts at X 20, has a half circle of radius -25 from (120,0) up to
+            // (120,50) and one of radius 20 from (80,50) to (40,50), and ends on an arc of radius 50.
             DstvContour outline = new DstvContour { Face = Face.Top };
-            double[,] points = { { 20, 0, 0 }, { 120, 0, 0 }, { 120, 50, 0 }, { 80, 50, 20 }, { 40, 50, 0 }, { 20, 50, 50 }, { 20, 0, 0 } };
+            double[,] points = { { 20, 0, 0 }, { 120, 0, -25 }, { 120, 50, 0 }, { 80, 50, 20 }, { 40, 50, 0 }, { 20, 50, 50 }, { 20, 0, 0 } };
             for (int index = 0; index < points.GetLength(0); index++)
             {
                 outline.ContourPoints.Add(new DstvContourPoint { X = points[index, 0], Y = points[index, 1], Radius = points[index, 2] });
@@ -157,11 +157,11 @@ namespace FeniceUtility.Tests
             FeniceHole hole = Assert.Single(piece.HoleList);
             Assert.Equal(50, hole.X);
 
-            // The mid point (40,70) of the half circle comes before its end, and a straight point
-            // closes the outline after the final arc.
+            // Each half circle's mid point, (75,25) turning clockwise and (40,70) anticlockwise,
+            // comes before its end, and a straight point closes the outline after the final arc.
             double[,] expected =
             {
-                { 0, 0, 0 }, { 100, 0, 0 }, { 100, 50, 0 }, { 60, 50, 0 }, { 40, 70, 20 }, { 20, 50, 20 },
+                { 0, 0, 0 }, { 100, 0, 0 }, { 75, 25, -25 }, { 100, 50, -25 }, { 60, 50, 0 }, { 40, 70, 20 }, { 20, 50, 20 },
                 { 0, 50, 0 }, { 0, 0, 50 }, { 0, 0, 0 }
             };
             List<FeniceShapePoint> shape = piece.ShapePointList.ShapePoints;

@@ -56,6 +56,8 @@ namespace FeniceUtility.Tests
         [InlineData(new double[] { 100, 29, 200, 29 }, new double[] { 100, 29, 200, 29 })]
         [InlineData(new double[] { 100, 100, 200, 100, 300, 400, 400, 400 }, new double[] { 100, 100, 200, 100, 257, 271 })]
         [InlineData(new double[] { 0, 400, 200, 400 }, null)]
+        [InlineData(new double[] { 100, 29, 100, 200 }, new double[] { 100, 29, 100, 200 })]
+        [InlineData(new double[] { 100, 271, 100, 200 }, new double[] { 100, 271, 100, 200 })]
         public void SegmentOnTheCutStaysAndSegmentsOutsideAreDropped(double[] points, double[] expected)
         {
             List<DstvScribeContour> trimmed = Trim(points);

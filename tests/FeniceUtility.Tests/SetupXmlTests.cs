@@ -93,8 +93,8 @@ namespace FeniceUtility.Tests
         [Theory]
         [InlineData(17.5004, "T175")]
         [InlineData(17.501, "")]
-        [InlineData(17.4999, "")]
-        public void ToolIsFoundByDiameterInThousandths(double diameter, string expected)
+        [InlineData(17.4999, "T175")]
+        public void ToolIsFoundByDiameterRoundedToThousandths(double diameter, string expected)
         {
             Assert.True(Load(@"<ToolSet><Face level=""C""/><Sizes><Tool Diameter=""17.5"" Code=""T175""/></Sizes></ToolSet>",
                 out ParseXMLFile setup));

@@ -58,7 +58,7 @@ namespace FeniceUtility.Tests
                 "[PRF]  CP:I P:UB300 SA300.00 TA6.00 SB150.00 TB10.00 WL40.00 \n" +
                 "\n" +
                 "[[MAT]]\n" +
-                "[MAT] M:S355\n" +
+                "[MAT] M:S355 \n" +
                 "\n" +
                 "[HOL]   T1A   DA18.00 X3700.00 Y50.00\n" +
                 "[HOL]   T2A   DA22.00 X2700.00 Y60.00\n" +
@@ -111,11 +111,15 @@ namespace FeniceUtility.Tests
             PieceHeader header = new PieceHeader();
             header._TextParameters.Add("M", "S355");
             header._TextParameters.Add("C", "K1");
+            Material twoOptionMaterial = new Material();
+            twoOptionMaterial._TextParameters.Add("M", "S355");
+            twoOptionMaterial._TextParameters.Add("G", "J2");
 
             return new TheoryData<Action<StreamWriter>, string>
             {
                 { writer => new FeniceProfile().Write(writer, 2), "" },
                 { writer => new Material().Write(writer, 2), "[[MAT]]\n[MAT] \n\n" },
+                { writer => twoOptionMaterial.Write(writer, 2), "[[MAT]]\n[MAT] M:S355 G:J2 \n\n" },
                 { writer => new FeniceHole { Tool = "", Diameter = 18 }.Write(writer, 2), "" },
                 { writer => new FeniceHole { Face = FeniceFace.C, X = 10, Y = 20 }.Write(writer, 2), "[HOL]   TS37   DC0 X10.00 Y20.00\n" },
                 { writer => onePointScribe.Write(writer, 2), "" },

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 
 using AC.DSTV;
-using AC.DSTV.Lines;
 using AC.StruCam;
 using FeniceUtility.Algorithms;
 using FeniceUtility.CoordinateSystem;
@@ -49,9 +48,7 @@ namespace FeniceUtility
 
             feniceCoordinateSystem = FactoryShapeChoice.GetShapeObject(_data.Header);
 
-            DstvHeader dstvHeader = _data.Header;
-
-            AdjustPlateProfileExtents(dstvHeader);
+            AdjustPlateProfileExtents(_data.Header);
 
             CreateHeaderData(_data, piece);
 
@@ -100,7 +97,7 @@ namespace FeniceUtility
                 // largest shifted X as the piece length. Example: outline X from 20 to 520 becomes
                 // 0 to 500, holes move by -20 and length becomes 500. An offset within 0.001 is
                 // treated as already at zero.
-                if (Math.Abs(xMin) > 0.001)
+                if (Math.Abs(xMin) > TOLD3)
                 {
                     foreach (DstvContourPoint c in contour.ContourPoints)
                     {
@@ -112,17 +109,17 @@ namespace FeniceUtility
                         hole.X = hole.X - xMin;
                     }
 
-                    var yMax = Double.MinValue;
+                    var xMax = Double.MinValue;
 
                     foreach (DstvContourPoint c in contour.ContourPoints)
                     {
-                        if (c.X > yMax)
+                        if (c.X > xMax)
                         {
-                            yMax = c.X;
+                            xMax = c.X;
                         }
                     }
 
-                    _data.Header.Length = yMax;
+                    _data.Header.Length = xMax;
                 }
             }
         }
@@ -174,7 +171,7 @@ namespace FeniceUtility
 
                 //dstv format describe the radius in the end coordinate or the next point to the current so need to check
                 //if they have the same center and make radius equal to the last point.
-                if (index > 0 && Math.Abs(dstvContour.ContourPoints[index - 1].Radius) > 0.001)
+                if (index > 0 && Math.Abs(dstvContour.ContourPoints[index - 1].Radius) > TOLD3)
                 {
                     double centerX;
                     double centerY;
@@ -183,23 +180,23 @@ namespace FeniceUtility
 
                     // The arc centre is found from the raw previous and current points, not from
                     // the shifted x of the output point.
-                    Geometry.FindCentreFromRadiusAndTwoPoints(((Location)dstvContour.ContourPoints[index - 1]).X, ((Location)dstvContour.ContourPoints[index - 1]).Y,
-                        ((Location)contourPoint).X, ((Location)contourPoint).Y, radius, out centerX, out centerY);
+                    Geometry.FindCentreFromRadiusAndTwoPoints(dstvContour.ContourPoints[index - 1].X, dstvContour.ContourPoints[index - 1].Y,
+                        contourPoint.X, contourPoint.Y, radius, out centerX, out centerY);
 
-                    double prevPointRadius =
-                        Math.Atan2(((Location)dstvContour.ContourPoints[index - 1]).Y - centerY,
-                            ((Location)dstvContour.ContourPoints[index - 1]).X - centerX);
+                    double prevPointAngle =
+                        Math.Atan2(dstvContour.ContourPoints[index - 1].Y - centerY,
+                            dstvContour.ContourPoints[index - 1].X - centerX);
 
-                    double currentPointRadius = Math.Atan2(((Location)contourPoint).Y - centerY,
-                        ((Location)contourPoint).X - centerX);
+                    double currentPointAngle = Math.Atan2(contourPoint.Y - centerY,
+                        contourPoint.X - centerX);
 
                     //half circle so need to add mid method: a quarter turn on from the previous point,
                     //anticlockwise for a positive radius and clockwise for a negative one
 
-                    if (Math.Abs(Math.Abs(prevPointRadius - currentPointRadius) - Math.PI) < 0.001)
+                    if (Math.Abs(Math.Abs(prevPointAngle - currentPointAngle) - Math.PI) < TOLD3)
                     {
-                        var altX = centerX + radius * Math.Cos(prevPointRadius + Math.PI / 2);
-                        var altY = centerY + radius * Math.Sin(prevPointRadius + Math.PI / 2);
+                        var altX = centerX + radius * Math.Cos(prevPointAngle + Math.PI / 2);
+                        var altY = centerY + radius * Math.Sin(prevPointAngle + Math.PI / 2);
 
                         var altFeniceShapePoint = new FeniceShapePoint
                         {
@@ -225,7 +222,7 @@ namespace FeniceUtility
 
             // If the outline ends on an arc, a copy of the last point with zero radius is appended
             // so the outline closes on a straight point.
-            if (Math.Abs(lastFeniceShapePoint.Radius) > 0.001)
+            if (Math.Abs(lastFeniceShapePoint.Radius) > TOLD3)
             {
                 FeniceShapePoint lastPointClone = new FeniceShapePoint
                 {

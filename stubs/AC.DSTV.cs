@@ -4,17 +4,7 @@
 
 using System;
 using System.Collections.Generic;
-using AC.DSTV.Lines;
 using AC.StruCam;
-
-namespace AC.DSTV.Lines
-{
-    public class Location
-    {
-        public double X { get; set; }
-        public double Y { get; set; }
-    }
-}
 
 namespace AC.DSTV
 {
@@ -92,8 +82,10 @@ namespace AC.DSTV
         }
     }
 
-    public class DstvContourPoint : Location
+    public class DstvContourPoint
     {
+        public double X { get; set; }
+        public double Y { get; set; }
         public double Radius { get; set; }
     }
 
@@ -103,7 +95,7 @@ namespace AC.DSTV
         public List<DstvContourPoint> ContourPoints { get; set; } = new List<DstvContourPoint>();
     }
 
-    public class DstvScribePoint : Location
+    public class DstvScribePoint
     {
         /// <summary>
         /// The face is the contour's, which FeniceUtility reads from the contour.
@@ -114,6 +106,8 @@ namespace AC.DSTV
             Y = y;
         }
 
+        public double X { get; set; }
+        public double Y { get; set; }
         public double Radius { get; set; }
     }
 

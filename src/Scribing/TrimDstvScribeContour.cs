@@ -45,19 +45,19 @@ namespace FeniceUtility.Scribing
 						trimmedScribeContour.MarkPoint.Add(endPoint);
 						break;
 					case InterSectionResult.InterSectionType.IntersectionFound:
-						double                 y;
-						DstvScribePoint interSectionpoint;
+						double                 otherAxisPos;
+						DstvScribePoint intersectionPoint;
 						if (trimScribeParams.CoordinateAxis == CoordinateAxis.XAxis)
 						{
 							// Linear interpolation along the segment. For example, from (0,0) to
 							// (100,50) cut at X=40 gives t=0.4 and Y=20.
-							y                   = startPoint.Y + (endPoint.Y - startPoint.Y) * intersectionResult.IntersectionParameter;
-							interSectionpoint = new DstvScribePoint(contour.Face, trimScribeParams.CutValue, y);
+							otherAxisPos        = startPoint.Y + (endPoint.Y - startPoint.Y) * intersectionResult.IntersectionParameter;
+							intersectionPoint = new DstvScribePoint(contour.Face, trimScribeParams.CutValue, otherAxisPos);
 						}
 						else
 						{
-							y                   = startPoint.X + (endPoint.X - startPoint.X) * intersectionResult.IntersectionParameter;
-							interSectionpoint = new DstvScribePoint(contour.Face, y, trimScribeParams.CutValue);
+							otherAxisPos        = startPoint.X + (endPoint.X - startPoint.X) * intersectionResult.IntersectionParameter;
+							intersectionPoint = new DstvScribePoint(contour.Face, otherAxisPos, trimScribeParams.CutValue);
 						}
 
 						// The segment's direction decides which half lies on the kept side, so a
@@ -67,26 +67,26 @@ namespace FeniceUtility.Scribing
 						{
 							if (startAxisPos < endAxisPos)
 							{
-								trimmedScribeContour.MarkPoint.Add(interSectionpoint);
+								trimmedScribeContour.MarkPoint.Add(intersectionPoint);
 								trimmedScribeContour.MarkPoint.Add(endPoint);
 							}
 							else
 							{
 								trimmedScribeContour.MarkPoint.Add(startPoint);
-								trimmedScribeContour.MarkPoint.Add(interSectionpoint);
+								trimmedScribeContour.MarkPoint.Add(intersectionPoint);
 							}
 						}
 						else
 						{
 							if (startAxisPos > endAxisPos)
 							{
-								trimmedScribeContour.MarkPoint.Add(interSectionpoint);
+								trimmedScribeContour.MarkPoint.Add(intersectionPoint);
 								trimmedScribeContour.MarkPoint.Add(endPoint);
 							}
 							else
 							{
 								trimmedScribeContour.MarkPoint.Add(startPoint);
-								trimmedScribeContour.MarkPoint.Add(interSectionpoint);
+								trimmedScribeContour.MarkPoint.Add(intersectionPoint);
 							}
 						}
 
@@ -137,7 +137,7 @@ namespace FeniceUtility.Scribing
 			DstvScribeContour scribeContour  = new DstvScribeContour(DstvScribeContour.MarkType.X) { Face = contour.Face };
 			scribeContour.MarkPoint.Add(intersectionContour.MarkPoint[0]);
 			scribeContour.MarkPoint.Add(intersectionContour.MarkPoint[1]);
-			var range = (int) (intersectionContour.MarkPoint.Count / 2);
+			var range = intersectionContour.MarkPoint.Count / 2;
 
 			if (range == 1)
 			{
@@ -152,18 +152,18 @@ namespace FeniceUtility.Scribing
 				// with the start of the current one.
 				for (int index = 0; index < range - 1; index++)
 				{
-					var previous_OddIndex = 2 * index + 1;
-					var current_EvebIndex = 2 * (index + 1);
-					if (Math.Abs(intersectionContour.MarkPoint[previous_OddIndex].X - intersectionContour.MarkPoint[current_EvebIndex].X) < 0.001 && Math.Abs(intersectionContour.MarkPoint[previous_OddIndex].Y - intersectionContour.MarkPoint[current_EvebIndex].Y) < 0.001)
+					var previousOddIndex = 2 * index + 1;
+					var currentEvenIndex = 2 * (index + 1);
+					if (Math.Abs(intersectionContour.MarkPoint[previousOddIndex].X - intersectionContour.MarkPoint[currentEvenIndex].X) < 0.001 && Math.Abs(intersectionContour.MarkPoint[previousOddIndex].Y - intersectionContour.MarkPoint[currentEvenIndex].Y) < 0.001)
 					{
-						scribeContour.MarkPoint.Add(intersectionContour.MarkPoint[current_EvebIndex + 1]);
+						scribeContour.MarkPoint.Add(intersectionContour.MarkPoint[currentEvenIndex + 1]);
 					}
 					else
 					{
 						scribeContours.Add(scribeContour);
 						scribeContour = new DstvScribeContour(DstvScribeContour.MarkType.X) { Face = contour.Face };
-						scribeContour.MarkPoint.Add(intersectionContour.MarkPoint[current_EvebIndex]);
-						scribeContour.MarkPoint.Add(intersectionContour.MarkPoint[current_EvebIndex + 1]);
+						scribeContour.MarkPoint.Add(intersectionContour.MarkPoint[currentEvenIndex]);
+						scribeContour.MarkPoint.Add(intersectionContour.MarkPoint[currentEvenIndex + 1]);
 					}
 
 					// The last contour is only added on the final iteration, so every chained

@@ -92,7 +92,7 @@ namespace FeniceUtility
             }
             catch (Exception ex)
             {
-                Console.WriteLine(Resources.ErrorLoadingXMLCoonfigurationFile, ex.Message);
+                Console.WriteLine(Resources.ErrorLoadingXMLConfigurationFile, ex.Message);
                 success = false;
             }
            
@@ -104,7 +104,7 @@ namespace FeniceUtility
             // Every OutputOptions element is read in document order, so for a repeated attribute
             // the last value wins; unknown attributes are ignored.
             if (xml.Root != null)
-                foreach (var options in from options in xml.Root.Descendants("OutputOptions") select options)
+                foreach (var options in xml.Root.Descendants("OutputOptions"))
                 {
                     if (options.HasAttributes)
                         foreach (var attribute in options.Attributes())
@@ -128,13 +128,12 @@ namespace FeniceUtility
         private void ProcessRectangularToolWidth(XDocument xml)
         {
             if (xml.Root != null)
-                foreach (var width in from toolSets in xml.Root.Descendants("RectangularToolWidth") select toolSets)
+                foreach (var width in xml.Root.Descendants("RectangularToolWidth"))
                 {
                     var elem = width.Element("Width");
                     if (elem != null)
                     {
-                        var val = double.Parse(elem.Value, NumberFormatInfo.InvariantInfo);
-                        _RectangularToolWidth = val;
+                        _RectangularToolWidth = double.Parse(elem.Value, NumberFormatInfo.InvariantInfo);
                     }
                 }
         }
@@ -142,27 +141,24 @@ namespace FeniceUtility
         private void ProcessMacros(XDocument xml)
         {
             if (xml.Root != null)
-                foreach (var groups in from groups in xml.Root.Descendants("Group") select groups)
+                foreach (var groupElement in xml.Root.Descendants("Group"))
                 {
                     // A group without a GroupCode attribute defaults to 1; a non-numeric value
                     // throws and fails the whole Load.
                     var groupCode = 1;
-                    var attribute = groups.Attribute("GroupCode");
+                    var attribute = groupElement.Attribute("GroupCode");
                     if (attribute != null)
                         groupCode = int.Parse(attribute.Value);
 
-                    var macros = groups.Elements("Macro");
-                    ProcessMacro(macros, groups, groupCode);
+                    var macros = groupElement.Elements("Macro");
+                    ProcessMacro(macros, groupCode);
                 }
         }
 
-        private void ProcessMacro(IEnumerable<XElement> macroElements, XElement groupElements, int groupCode)
+        private void ProcessMacro(IEnumerable<XElement> macroElements, int groupCode)
         {
-            foreach (var machingMacro in macroElements)
+            foreach (var macroElement in macroElements)
             {
-                // The element read here is never used; the group code comes in as a parameter.
-                var macroElement = groupElements.Element("Group");
-
                 var parameters = new List<string>();
 
                 var notchingTool = NotchingTool.NotSet;
@@ -171,7 +167,7 @@ namespace FeniceUtility
 
                 var prefix = string.Empty;
 
-                var prefixElement = machingMacro.Element("Prefix");
+                var prefixElement = macroElement.Element("Prefix");
 
                 if (prefixElement != null)
                 {
@@ -180,11 +176,11 @@ namespace FeniceUtility
                     prefix = (string)prefixElement.Attribute("PreFixCode");
                 }
                        
-                ProcessEnds(machingMacro, ends);
+                ProcessEnds(macroElement, ends);
 
-                ProcessExtremeParameters(machingMacro, parameters);
+                ProcessExtremeParameters(macroElement, parameters);
 
-                notchingTool = ProcessToolType(machingMacro, notchingTool);
+                notchingTool = ProcessToolType(macroElement, notchingTool);
 
                 var macroDefinition = new MacroDefinition(prefix, groupCode, notchingTool, parameters, ends);
                 _macros.Add(macroDefinition);
@@ -197,13 +193,13 @@ namespace FeniceUtility
 
             if (toolTypeElement != null)
             {
-                var toolPath = (string)toolTypeElement.Attribute("Type");
+                var toolType = (string)toolTypeElement.Attribute("Type");
 
                 // A ToolType element without a Type attribute gives null here and throws; any
                 // other text leaves the tool as passed in, normally NotSet.
-                if (toolPath.Equals("Triangular"))
+                if (toolType.Equals("Triangular"))
                     currentNotchingTool = NotchingTool.Triangular;
-                else if (toolPath.Equals("Rectangular"))
+                else if (toolType.Equals("Rectangular"))
                     currentNotchingTool = NotchingTool.Rectangular;
             }
             return currentNotchingTool;
@@ -214,11 +210,9 @@ namespace FeniceUtility
         /// </summary>
         private static void ProcessExtremeParameters(XElement macroElement, List<string> extremeParameters)
         {
-            foreach (var endElement in macroElement.Elements("ExtremeParameters").Elements("Parameter"))
+            foreach (var parameterElement in macroElement.Elements("ExtremeParameters").Elements("Parameter"))
             {
-                var extremeParameter = endElement.Value;
-
-                extremeParameters.Add(extremeParameter);
+                extremeParameters.Add(parameterElement.Value);
             }
         }
 
@@ -248,9 +242,9 @@ namespace FeniceUtility
         private void ProcessToolSets(XDocument xml)
         {
             if (xml.Root != null)
-                foreach (var toolSets in from toolSets in xml.Root.Descendants("ToolSet") select toolSets)
+                foreach (var toolSetElement in xml.Root.Descendants("ToolSet"))
                 {
-                    var faceElement = toolSets.Element("Face");
+                    var faceElement = toolSetElement.Element("Face");
 
                     if (faceElement != null)
                     {
@@ -263,7 +257,7 @@ namespace FeniceUtility
                         // Letters other than A to D match no face, so that ToolSet element is
                         // skipped.
                         if (currentToolSet != null)
-                            ProcessCurrentToolSet(toolSets, currentToolSet);
+                            ProcessCurrentToolSet(toolSetElement, currentToolSet);
                     }
                 }
         }
@@ -280,7 +274,7 @@ namespace FeniceUtility
         private void ProcessOffLoadCodes(XDocument xml)
         {
             if (xml.Root != null)
-                foreach (var offLoadCodes in from offLoadCodes in xml.Root.Descendants("OffLoadCodes") select offLoadCodes)
+                foreach (var offLoadCodes in xml.Root.Descendants("OffLoadCodes"))
                     ProcessCurrentOffLoadCode(offLoadCodes);
         }
         
@@ -288,9 +282,9 @@ namespace FeniceUtility
         /// Every Code element yields an entry even with no attributes, leaving that entry's fields
         /// at their defaults.
         /// </summary>
-        private void ProcessCurrentOffLoadCode(XElement toolSetElement)
+        private void ProcessCurrentOffLoadCode(XElement offLoadCodesElement)
         {
-            foreach (var code in toolSetElement.Elements("Code"))
+            foreach (var code in offLoadCodesElement.Elements("Code"))
             {
                 if (code != null)
                 {
@@ -338,15 +332,14 @@ namespace FeniceUtility
 
         private static void ProcessToolElement(ToolSet currentToolSet, IEnumerable<XElement> sizes)
         {
-            foreach (var tools in sizes.Elements("Tool"))
+            foreach (var toolElement in sizes.Elements("Tool"))
             {
                 // The explicit cast throws when Diameter is missing or not a number.
-                var toolSize = (double)tools.Attribute("Diameter");
+                var toolSize = (double)toolElement.Attribute("Diameter");
 
-                var toolCode = (string)tools.Attribute("Code");
+                var toolCode = (string)toolElement.Attribute("Code");
 
-                // Duplicate diameters on one face throw if tools is a dictionary, which fails the
-                // whole Load.
+                // Duplicate diameters on one face throw, which fails the whole Load.
                 currentToolSet.tools.Add(toolSize, toolCode);
             }
         }

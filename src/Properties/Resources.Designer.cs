@@ -50,9 +50,9 @@ namespace FeniceUtility.Properties {
         /// <summary>
         ///   Looks up a localized string similar to Error trying to load XML configuration file..
         /// </summary>
-        internal static string ErrorLoadingXMLCoonfigurationFile {
+        internal static string ErrorLoadingXMLConfigurationFile {
             get {
-                return ResourceManager.GetString("ErrorLoadingXMLCoonfigurationFile", resourceCulture);
+                return ResourceManager.GetString("ErrorLoadingXMLConfigurationFile", resourceCulture);
             }
         }
     }

@@ -84,19 +84,19 @@ namespace FeniceUtility
                     {
                         List<double> extremeParametersOnFinalSideOfFirstPiece =
                             GetExtremeParameterValues(firstMacro, macroDefinitions);
-                        List<double> extremeParametersOnInitalSideOfSecondPiece =
+                        List<double> extremeParametersOnInitialSideOfSecondPiece =
                             GetExtremeParameterValues(secondMacro, macroDefinitions);
                         if (extremeParametersOnFinalSideOfFirstPiece.Count ==
-                            extremeParametersOnInitalSideOfSecondPiece.Count &&
-                            extremeParametersOnInitalSideOfSecondPiece.Count > 0)
+                            extremeParametersOnInitialSideOfSecondPiece.Count &&
+                            extremeParametersOnInitialSideOfSecondPiece.Count > 0)
                         {
-                            if (AllParametersAreTheSame(extremeParametersOnInitalSideOfSecondPiece,
+                            if (AllParametersAreTheSame(extremeParametersOnInitialSideOfSecondPiece,
                                 extremeParametersOnFinalSideOfFirstPiece))
                             {
                                 double firstParameterOnFirstPiece =
                                     extremeParametersOnFinalSideOfFirstPiece.FirstOrDefault();
                                 double firstParameterOnSecondPiece =
-                                    extremeParametersOnInitalSideOfSecondPiece.FirstOrDefault();
+                                    extremeParametersOnInitialSideOfSecondPiece.FirstOrDefault();
 
                                 if (!(Math.Abs(firstParameterOnFirstPiece - firstParameterOnSecondPiece) < TOLD3))
                                 {
@@ -131,19 +131,19 @@ namespace FeniceUtility
                 {
                     if (leftHandSideMacro != null)
                     {
-                        double value_ = GetLargestExtremeParameter(macroDefinitions, leftHandSideMacro);
-                        if (value_ > spaceInitialMacro)
+                        double largestParameter = GetLargestExtremeParameter(macroDefinitions, leftHandSideMacro);
+                        if (largestParameter > spaceInitialMacro)
                         {
-                            spaceInitialMacro = value_;
+                            spaceInitialMacro = largestParameter;
                         }
                     }
 
                     if (rightHandSideMacro != null)
                     {
-                        double value_ = GetLargestExtremeParameter(macroDefinitions, rightHandSideMacro);
-                        if (value_ > spaceInitialMacro)
+                        double largestParameter = GetLargestExtremeParameter(macroDefinitions, rightHandSideMacro);
+                        if (largestParameter > spaceInitialMacro)
                         {
-                            spaceInitialMacro = value_;
+                            spaceInitialMacro = largestParameter;
                         }
                     }
                 }
@@ -151,24 +151,24 @@ namespace FeniceUtility
                 {
                     List<double> extremeParametersOnFinalSideOfFirstPiece =
                         GetExtremeParameterValues(leftHandSideMacro, macroDefinitions);
-                    List<double> extremeParametersOnInitalSideOfSecondPiece =
+                    List<double> extremeParametersOnInitialSideOfSecondPiece =
                         GetExtremeParameterValues(rightHandSideMacro, macroDefinitions);
 
                     // If the extremity lists differ in length or are empty, the macros cannot be
                     // compared, so no gap is added.
                     if (extremeParametersOnFinalSideOfFirstPiece.Count !=
-                        extremeParametersOnInitalSideOfSecondPiece.Count ||
-                        extremeParametersOnInitalSideOfSecondPiece.Count <= 0)
+                        extremeParametersOnInitialSideOfSecondPiece.Count ||
+                        extremeParametersOnInitialSideOfSecondPiece.Count <= 0)
                     {
                         return 0.0;
                     }
 
                     // Uneven extremity values: the larger peak of the two sets decides the gap.
-                    if (!AllParametersAreTheSame(extremeParametersOnInitalSideOfSecondPiece,
+                    if (!AllParametersAreTheSame(extremeParametersOnInitialSideOfSecondPiece,
                         extremeParametersOnFinalSideOfFirstPiece))
                     {
                         double emptySpace1 = extremeParametersOnFinalSideOfFirstPiece.Max();
-                        double emptySpace2 = extremeParametersOnInitalSideOfSecondPiece.Max();
+                        double emptySpace2 = extremeParametersOnInitialSideOfSecondPiece.Max();
                         return Math.Max(emptySpace1, emptySpace2);
                     }
                     else
@@ -215,19 +215,19 @@ namespace FeniceUtility
                 {
                     if (firstMacro != null)
                     {
-                        double value_ = GetLargestExtremeParameter(macroDefinitions, firstMacro);
-                        if (value_ > spaceInitialMacro)
+                        double largestParameter = GetLargestExtremeParameter(macroDefinitions, firstMacro);
+                        if (largestParameter > spaceInitialMacro)
                         {
-                            spaceInitialMacro = value_;
+                            spaceInitialMacro = largestParameter;
                         }
                     }
 
                     if (secondMacro != null)
                     {
-                        double value_ = GetLargestExtremeParameter(macroDefinitions, secondMacro);
-                        if (value_ > spaceInitialMacro)
+                        double largestParameter = GetLargestExtremeParameter(macroDefinitions, secondMacro);
+                        if (largestParameter > spaceInitialMacro)
                         {
-                            spaceInitialMacro = value_;
+                            spaceInitialMacro = largestParameter;
                         }
                     }
                 }
@@ -242,19 +242,19 @@ namespace FeniceUtility
                     {
                         List<double> extremeParametersOnFinalSideOfFirstPiece =
                             GetExtremeParameterValues(firstMacro, macroDefinitions);
-                        List<double> extremeParametersOnInitalSideOfSecondPiece =
+                        List<double> extremeParametersOnInitialSideOfSecondPiece =
                             GetExtremeParameterValues(secondMacro, macroDefinitions);
                         if (extremeParametersOnFinalSideOfFirstPiece.Count ==
-                            extremeParametersOnInitalSideOfSecondPiece.Count &&
-                            extremeParametersOnInitalSideOfSecondPiece.Count > 0)
+                            extremeParametersOnInitialSideOfSecondPiece.Count &&
+                            extremeParametersOnInitialSideOfSecondPiece.Count > 0)
                         {
-                            if (AllParametersAreTheSame(extremeParametersOnInitalSideOfSecondPiece,
+                            if (AllParametersAreTheSame(extremeParametersOnInitialSideOfSecondPiece,
                                 extremeParametersOnFinalSideOfFirstPiece))
                             {
                                 double firstParameterOnFirstPiece =
                                     extremeParametersOnFinalSideOfFirstPiece.FirstOrDefault();
                                 double firstParameterOnSecondPiece =
-                                    extremeParametersOnInitalSideOfSecondPiece.FirstOrDefault();
+                                    extremeParametersOnInitialSideOfSecondPiece.FirstOrDefault();
 
                                 if (!(Math.Abs(firstParameterOnFirstPiece - firstParameterOnSecondPiece) < TOLD3))
                                 {
@@ -274,7 +274,7 @@ namespace FeniceUtility
             return true;
         }
 
-        private static bool AllParametersAreTheSame(List<double> extremeParametersOnInitalSideOfSecondPiece,
+        private static bool AllParametersAreTheSame(List<double> extremeParametersOnInitialSideOfSecondPiece,
             List<double> extremeParametersOnFinalSideOfFirstPiece)
         {
             if (!AllParametersAreTheSame(extremeParametersOnFinalSideOfFirstPiece))
@@ -282,26 +282,26 @@ namespace FeniceUtility
                 return false;
             }
 
-            return AllParametersAreTheSame(extremeParametersOnInitalSideOfSecondPiece);
+            return AllParametersAreTheSame(extremeParametersOnInitialSideOfSecondPiece);
         }
 
         /// <summary>
         /// Expects at least one item, because it indexes [0]; differences up to TOLD3 count as
         /// equal.
         /// </summary>
-        private static bool AllParametersAreTheSame(List<double> extremeParametersOnFinalSideOfFirstPiece)
+        private static bool AllParametersAreTheSame(List<double> parameters)
         {
-            double firstParameterOnFirstPiece = extremeParametersOnFinalSideOfFirstPiece[0];
-            bool sameParameters_ = true;
-            for (int i = 1; i < extremeParametersOnFinalSideOfFirstPiece.Count; i++)
+            double firstParameter = parameters[0];
+            bool sameParameters = true;
+            for (int i = 1; i < parameters.Count; i++)
             {
-                if (Math.Abs(firstParameterOnFirstPiece - extremeParametersOnFinalSideOfFirstPiece[i]) > TOLD3)
+                if (Math.Abs(firstParameter - parameters[i]) > TOLD3)
                 {
-                    sameParameters_ = false;
+                    sameParameters = false;
                 }
             }
 
-            return sameParameters_;
+            return sameParameters;
         }
 
         /// <summary>
@@ -328,22 +328,22 @@ namespace FeniceUtility
         /// Keeps the order of KeyExtremetityParameters; keys that the macro does not carry are
         /// skipped, so the list can be shorter than the definition.
         /// </summary>
-        private static List<double> GetExtremeParameterValues(FeniceMacro firstMacro,
+        private static List<double> GetExtremeParameterValues(FeniceMacro macro,
             List<MacroDefinition> macroDefinitions)
         {
             List<double> extremeParameters = new List<double>();
 
-            string macroNameToLookFor = firstMacro.MacroPreFix;
+            string macroNameToLookFor = macro.MacroPreFix;
             MacroDefinition macroStored =
                 macroDefinitions.SingleOrDefault(s => s.MacroName.Equals(macroNameToLookFor));
             if (macroStored != null)
             {
-                foreach (string keyExtrameterValue in macroStored.KeyExtremetityParameters)
+                foreach (string extremeParameterKey in macroStored.KeyExtremetityParameters)
                 {
-                    if (firstMacro._NumericParameters.TryGetValue(keyExtrameterValue,
-                        out double keyExrameterIntersection))
+                    if (macro._NumericParameters.TryGetValue(extremeParameterKey,
+                        out double extremeValue))
                     {
-                        extremeParameters.Add(keyExrameterIntersection);
+                        extremeParameters.Add(extremeValue);
                     }
                 }
             }
@@ -357,21 +357,21 @@ namespace FeniceUtility
         /// </summary>
         private static double GetLargestExtremeParameter(
             List<MacroDefinition> macroDefinitions,
-            FeniceMacro firstMacro)
+            FeniceMacro macro)
         {
             double maxSpacing = Double.MinValue;
-            string macroNameToLookFor = firstMacro.MacroPreFix;
+            string macroNameToLookFor = macro.MacroPreFix;
             MacroDefinition macroStored =
                 macroDefinitions.SingleOrDefault(s => s.MacroName.Equals(macroNameToLookFor));
             if (macroStored != null)
             {
-                foreach (string keyExtrameterValue in macroStored.KeyExtremetityParameters)
+                foreach (string extremeParameterKey in macroStored.KeyExtremetityParameters)
                 {
-                    if (firstMacro._NumericParameters.TryGetValue(keyExtrameterValue,
-                            out double keyExrameterIntersection) &&
-                        keyExrameterIntersection > maxSpacing)
+                    if (macro._NumericParameters.TryGetValue(extremeParameterKey,
+                            out double extremeValue) &&
+                        extremeValue > maxSpacing)
                     {
-                        maxSpacing = keyExrameterIntersection;
+                        maxSpacing = extremeValue;
                     }
                 }
             }
@@ -509,28 +509,28 @@ namespace FeniceUtility
                 macroDefinitions.SingleOrDefault(s => s.MacroName.Equals(macroNameToLookFor));
             if (macroStored != null)
             {
-                foreach (string KeyExtrameterValue in macroStored.KeyExtremetityParameters)
+                foreach (string extremeParameterKey in macroStored.KeyExtremetityParameters)
                 {
-                    if (macro._NumericParameters.TryGetValue(KeyExtrameterValue,
-                        out double value_))
+                    if (macro._NumericParameters.TryGetValue(extremeParameterKey,
+                        out double extremeValue))
                     {
                         // For triangular tools the extremity value itself is the gap; for
                         // rectangular tools the gap is the tool width minus the value, for example
                         // width 50 and value 20 give a gap of 30.
                         if (macroStored.Tool == NotchingTool.Triangular)
                         {
-                            if (value_ > space)
+                            if (extremeValue > space)
                             {
-                                space = value_;
+                                space = extremeValue;
                             }
                         }
                         else if (macroStored.Tool == NotchingTool.Rectangular)
                         {
-                            double value2 = rectangularToolWidth - value_;
+                            double rectangularSpace = rectangularToolWidth - extremeValue;
 
-                            if (value2 > space)
+                            if (rectangularSpace > space)
                             {
-                                space = value2;
+                                space = rectangularSpace;
                             }
                         }
                     }
@@ -551,25 +551,25 @@ namespace FeniceUtility
                 machineSetUp.Macros().SingleOrDefault(s => s.MacroName.Equals(macroNameToLookFor));
             if (macroStored != null)
             {
-                foreach (string KeyExtrameterValue in macroStored.KeyExtremetityParameters)
+                foreach (string extremeParameterKey in macroStored.KeyExtremetityParameters)
                 {
-                    if (macro._NumericParameters.TryGetValue(KeyExtrameterValue,
-                        out double value_))
+                    if (macro._NumericParameters.TryGetValue(extremeParameterKey,
+                        out double extremeValue))
                     {
                         if (macroStored.Tool == NotchingTool.Triangular)
                         {
-                            if (value_ > space)
+                            if (extremeValue > space)
                             {
-                                space = value_;
+                                space = extremeValue;
                             }
                         }
                         else if (macroStored.Tool == NotchingTool.Rectangular)
                         {
-                            double value2 = machineSetUp.RectangularToolWidth() - value_;
+                            double rectangularSpace = machineSetUp.RectangularToolWidth() - extremeValue;
 
-                            if (value2 > space)
+                            if (rectangularSpace > space)
                             {
-                                space = value2;
+                                space = rectangularSpace;
                             }
                         }
                     }

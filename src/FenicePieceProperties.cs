@@ -22,15 +22,14 @@ namespace FeniceUtility
         /// length 1000, width 200 and a start mitre of 45 degrees gives 1000 - 200 * tan(45) = 800.
         /// </summary>
         internal static double CalculateLengthOfPieceAgainstStationaryVice(double lengthOfPiece, double widthOfPiece,
-            Mitres webbMitres)
+            Mitres webMitres)
         {
-            double bayLength = lengthOfPiece;
-            double frontSideCut = CalculateFrontCut(widthOfPiece, webbMitres.Start);
-            double piecelength = bayLength - frontSideCut;
-            double backSideCut = CalculateBackCut(widthOfPiece, webbMitres.End);
-            piecelength -= backSideCut;
+            double frontSideCut = CalculateFrontCut(widthOfPiece, webMitres.Start);
+            double pieceLength = lengthOfPiece - frontSideCut;
+            double backSideCut = CalculateBackCut(widthOfPiece, webMitres.End);
+            pieceLength -= backSideCut;
 
-            return piecelength;
+            return pieceLength;
         }
 
         /// <summary>

@@ -65,7 +65,7 @@ namespace FeniceUtility
         /// </summary>
         public static string GetHoleFaceCode(Shape shape, Face dstvHoleFace)
         {
-            string FeniceFaceCode = "";
+            string feniceFaceCode = "";
             switch (dstvHoleFace)
             {
                 case Face.NONE:
@@ -76,19 +76,19 @@ namespace FeniceUtility
 //						 UB						-						
 //	                 DB (beam front) - DC (beam back)
 
-                    FeniceFaceCode = shape == Shape.L ? "DB" : "DC"; //From Top is DB otherwise is DC
+                    feniceFaceCode = shape == Shape.L ? "DB" : "DC"; //From Top is DB otherwise is DC
                     break;
                 case Face.SIDE_1:
                     break;
                 case Face.SIDE_2:
-                    FeniceFaceCode = "DA";
+                    feniceFaceCode = "DA";
                     break;
                 case Face.BOTTOM:
-                    FeniceFaceCode = "DC";
+                    feniceFaceCode = "DC";
                     break;
             }
 
-            return FeniceFaceCode;
+            return feniceFaceCode;
         }
 
         /// <summary>

@@ -38,26 +38,26 @@ namespace FeniceUtility.EntityClasses
 			if (this.ScribePoints.Count > 1)
 			{
 				// Write the start point with the scribing tool information
-				var startPoint_X_Value = Format.DblToString(this.ScribePoints[0].X,0, ' ', numberOfDecimalPlaces);
-				var startPoint_Y_Value = Format.DblToString(this.ScribePoints[0].Y,0, ' ', numberOfDecimalPlaces);
+				var xValue = Format.DblToString(this.ScribePoints[0].X,0, ' ', numberOfDecimalPlaces);
+				var yValue = Format.DblToString(this.ScribePoints[0].Y,0, ' ', numberOfDecimalPlaces);
 
 				// Diameter and depth are written with default ToString, not with the decimal-place
 				// formatting applied to X and Y.
-				var startPointStatment =
-					$"[LEAD]   {this.ScribingTool.ToolCode} D{this.Face.ToString()}  X{startPoint_X_Value} Y{startPoint_Y_Value} DN{this.ScribingTool.Diameter}  EC-{this.ScribingTool.Depth}";
+				var leadStatement =
+					$"[LEAD]   {this.ScribingTool.ToolCode} D{this.Face.ToString()}  X{xValue} Y{yValue} DN{this.ScribingTool.Diameter}  EC-{this.ScribingTool.Depth}";
 
-				streamOutput.WriteLine(startPointStatment);
+				streamOutput.WriteLine(leadStatement);
 
 
-				for (int stdx = 1; stdx < this.ScribePoints.Count; stdx++)
+				for (int index = 1; index < this.ScribePoints.Count; index++)
 				{
-					startPoint_X_Value = Format.DblToString(this.ScribePoints[stdx].X, 0, ' ', numberOfDecimalPlaces);
-					startPoint_Y_Value = Format.DblToString(this.ScribePoints[stdx].Y, 0, ' ', numberOfDecimalPlaces);
+					xValue = Format.DblToString(this.ScribePoints[index].X, 0, ' ', numberOfDecimalPlaces);
+					yValue = Format.DblToString(this.ScribePoints[index].Y, 0, ' ', numberOfDecimalPlaces);
 
-					var startPointStatment1 =
-						$"[CUT]   D{this.Face.ToString()} X{startPoint_X_Value} Y{startPoint_Y_Value}";
+					var cutStatement =
+						$"[CUT]   D{this.Face.ToString()} X{xValue} Y{yValue}";
 
-					streamOutput.WriteLine(startPointStatment1);
+					streamOutput.WriteLine(cutStatement);
 				}
 			}
 		}

@@ -9,13 +9,13 @@ namespace FeniceUtility.Tools
     /// </summary>
     public class ToolDictionaryWrapper
     {
-        private readonly Dictionary<int, string> _toolsDirectionary;
+        private readonly Dictionary<int, string> _toolsDictionary;
 
         private const int MULTIPLIER = 1000;
 
         public ToolDictionaryWrapper()
         {
-            _toolsDirectionary = new Dictionary<int, string>();
+            _toolsDictionary = new Dictionary<int, string>();
         }
 
         public void Add(double diameter, string toolCode)
@@ -23,13 +23,13 @@ namespace FeniceUtility.Tools
             // The key is rounded, so 17.9999 still matches 18. Adding the same key twice throws.
             int diameterKey = (int)Math.Round(MULTIPLIER * diameter);
 
-            _toolsDirectionary.Add(diameterKey, toolCode);
+            _toolsDictionary.Add(diameterKey, toolCode);
         }
 
         public void Delete(double diameter)
         {
             int diameterKey = (int)Math.Round(MULTIPLIER * diameter);
-            _toolsDirectionary.Remove(diameterKey);
+            _toolsDictionary.Remove(diameterKey);
         }
 
         public string GetHoleCode(double diameter)
@@ -39,9 +39,9 @@ namespace FeniceUtility.Tools
 
             int diameterKey = (int)Math.Round(MULTIPLIER * diameter);
 
-            if (_toolsDirectionary.ContainsKey(diameterKey))
+            if (_toolsDictionary.ContainsKey(diameterKey))
             {
-                result = _toolsDirectionary[diameterKey];
+                result = _toolsDictionary[diameterKey];
             }
 
             return result;

@@ -42,16 +42,16 @@ namespace FeniceUtility.CoordinateSystem
 
 		public double ScribeBottomLimit(Face face, double toolDiameter, double edgeLimit)
 		{
-			var left = 0.0;
+			var bottom = 0.0;
 			switch (face)
 			{
 				case Face.Right:
 					// Keeps the tool clear of the web and the root fillet. For example, web 8,
 					// root 10, tool 6 and edge 5 give 8+10+3+5=26.
-					left = _header.WebThickness + _header.RootRadius + 0.5 * toolDiameter + edgeLimit;
+					bottom = _header.WebThickness + _header.RootRadius + 0.5 * toolDiameter + edgeLimit;
 					break;
 				case Face.Bottom:
-					left = edgeLimit;
+					bottom = edgeLimit;
 					break;
 				// The left and top faces return 0 for both limits, which leaves no usable band.
 				case Face.Left:
@@ -61,21 +61,21 @@ namespace FeniceUtility.CoordinateSystem
 					throw new ArgumentOutOfRangeException(nameof(face), face, null);
 			}
 
-			return left;
+			return bottom;
 		}
 
 		public double ScribeTopLimit(Face face, double toolDiameter, double edgeLimit)
 		{
-			var right = 0.0;
+			var top = 0.0;
 			switch (face)
 			{
 				case Face.Right:
-					right = _header.ProfileWidth - edgeLimit;
+					top = _header.ProfileWidth - edgeLimit;
 					break;
 				case Face.Bottom:
 					// Height minus flange, root, half the tool and edge. For example,
 					// 200-12-10-3-5=170.
-					right = _header.ProfileHeight -  _header.FlangeThickness - _header.RootRadius - 0.5 * toolDiameter - edgeLimit;
+					top = _header.ProfileHeight -  _header.FlangeThickness - _header.RootRadius - 0.5 * toolDiameter - edgeLimit;
 					break;
 				case Face.Left:
 				case Face.Top:
@@ -84,7 +84,7 @@ namespace FeniceUtility.CoordinateSystem
 					throw new ArgumentOutOfRangeException(nameof(face), face, null);
 			}
 
-			return right;
+			return top;
 		}
 	}
 }

@@ -25,46 +25,46 @@ namespace FeniceUtility.CoordinateSystem
 
 		public double ScribeBottomLimit(Face face, double toolDiameter, double edgeLimit)
 		{
-			var left = 0.0;
+			var bottom = 0.0;
 			switch (face)
 			{
 				case Face.Bottom:
 				case Face.Top:
 					// For example, flange 10, root 12, tool 6 and edge 5 give 30. With a height of
 					// 300, the top limit is 270.
-					left = header.FlangeThickness + header.RootRadius + 0.5 * toolDiameter + edgeLimit;
+					bottom = header.FlangeThickness + header.RootRadius + 0.5 * toolDiameter + edgeLimit;
 					break;
 				case Face.Left:
 				case Face.Right:
-					left = edgeLimit;
+					bottom = edgeLimit;
 					break;
 				default:
 					throw new ArgumentOutOfRangeException(nameof(face), face, null);
 			}
 
-			return left;
+			return bottom;
 		}
 
 		public double ScribeTopLimit(Face face, double toolDiameter, double edgeLimit)
 		{
-			var right = 0.0;
+			var top = 0.0;
 			switch (face)
 			{
 				case Face.Left:
 				case Face.Right:
 					// The upper limit equals the lower one, so the band on the side faces has zero
 					// width.
-					right = edgeLimit;
+					top = edgeLimit;
 					break;
 				case Face.Bottom:
 				case Face.Top:
-					right = header.ProfileHeight - (header.FlangeThickness + header.RootRadius + 0.5 * toolDiameter + edgeLimit);
+					top = header.ProfileHeight - (header.FlangeThickness + header.RootRadius + 0.5 * toolDiameter + edgeLimit);
 					break;
 				default:
 					throw new ArgumentOutOfRangeException(nameof(face), face, null);
 			}
 
-			return right;
+			return top;
 		}
 	}
 }

@@ -39,16 +39,16 @@ namespace FeniceUtility.EntityClasses
 				var startPoint_Y_Value = Format.DblToString(ShapePoints[0].Y,0, ' ', numberOfDecimalPlaces);
 				var startPoint_R_Value = Format.DblToString(ShapePoints[0].Radius,0, ' ', numberOfDecimalPlaces);
 
-				var statment = $"[LEAD] X{startPoint_X_Value} Y{startPoint_Y_Value} R{startPoint_R_Value}";
-				streamOutputFile.WriteLine(statment);
+				var statement = $"[LEAD] X{startPoint_X_Value} Y{startPoint_Y_Value} R{startPoint_R_Value}";
+				streamOutputFile.WriteLine(statement);
 			}
 			
 			// Process/write each line
-			foreach (var thisLine in ShapePoints)
+			foreach (var shapePoint in ShapePoints)
 			{
-				var xValue = Format.DblToString(thisLine.X, 0, ' ', numberOfDecimalPlaces);
-				var yValue = Format.DblToString(thisLine.Y, 0, ' ',numberOfDecimalPlaces);
-				var rValue = Format.DblToString(thisLine.Radius, 0, ' ', numberOfDecimalPlaces);
+				var xValue = Format.DblToString(shapePoint.X, 0, ' ', numberOfDecimalPlaces);
+				var yValue = Format.DblToString(shapePoint.Y, 0, ' ',numberOfDecimalPlaces);
+				var rValue = Format.DblToString(shapePoint.Radius, 0, ' ', numberOfDecimalPlaces);
 				
 				// Write to the file            
 				var label = $"{pref} X{xValue} Y{yValue} R{rValue}";

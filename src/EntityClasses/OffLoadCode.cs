@@ -118,15 +118,15 @@ namespace FeniceUtility.EntityClasses
 				return;
 			}
 			
-			var shapeArray = profiles.Split(',');
-			foreach(var shape in shapeArray)
+			var profileArray = profiles.Split(',');
+			foreach(var profile in profileArray)
 			{
-				var trimmedProfile = shape.Trim();
+				var trimmedProfile = profile.Trim();
 				if (!string.IsNullOrEmpty(trimmedProfile))
 				{
 					// This duplicate check uses the untrimmed entry, so " HEA" and "HEA" can both
 					// be added.
-					if(!IncludeProfiles.Contains(shape))
+					if(!IncludeProfiles.Contains(profile))
 						IncludeProfiles.Add(trimmedProfile);
 					if (ExcludeProfiles.Contains(trimmedProfile))
 					{
@@ -145,13 +145,13 @@ namespace FeniceUtility.EntityClasses
 				return;
 			}
 			
-			var shapeArray = profiles.Split(',');
-			foreach(var shape in shapeArray)
+			var profileArray = profiles.Split(',');
+			foreach(var profile in profileArray)
 			{
-				var thisShape = shape.Trim();
-				if (!string.IsNullOrEmpty(thisShape) && !IncludeProfiles.Contains(shape) && !ExcludeProfiles.Contains(thisShape))
+				var thisProfile = profile.Trim();
+				if (!string.IsNullOrEmpty(thisProfile) && !IncludeProfiles.Contains(profile) && !ExcludeProfiles.Contains(thisProfile))
 				{
-					ExcludeProfiles.Add(thisShape);
+					ExcludeProfiles.Add(thisProfile);
 				}
 			}
 		}
